@@ -1089,7 +1089,7 @@ namespace JewishTimes
             get
             {
                 EdaDetails d = EdaDetails.Get(eda);
-                if(d.StartLedavid==EdaDetails.RoshHodeshElul.None)
+                if(d.StartLedavid==EdaDetails.RoshHodeshElul.Nothing)
                 {
                     return string.Empty;
                 }
@@ -1460,7 +1460,7 @@ namespace JewishTimes
                 Method.Properties p = Method.Properties.StartFast;
                 if (holiday.holiday_type == "erevzom")
                 {
-                    p = holiday.month == 1 ? Method.Properties.StartFast20 : Method.Properties.StartFast18;
+                    p = holiday.month == 1 ? Method.Properties.StartKipur : Method.Properties.Start9Av;
                 }
                 else if (holiday.month == 11)
                 {
@@ -1490,7 +1490,7 @@ namespace JewishTimes
                 }
                 else
                 {
-                    p = holiday.month==11? Method.Properties.EndFast19 : Method.Properties.EndFast17;
+                    p = holiday.month==11? Method.Properties.End9Av : Method.Properties.EndFast;
                 }
                 return this[method[p]].ToString("HH:mm");
             }
