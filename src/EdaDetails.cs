@@ -304,9 +304,8 @@ namespace JewishTimes
                 return null;
             }
 
-            // The parashot check reads entry 0 instead of the requested entry.
             if (Edot[eda.GetHashCode()].Haftarot == null || Edot[eda.GetHashCode()].Haftarot.Length == 0
-                || Edot[0].Parashot == null || Edot[0].Parashot.Length == 0)
+                || Edot[eda.GetHashCode()].Parashot == null || Edot[eda.GetHashCode()].Parashot.Length == 0)
             {
                 ParashatHashavua.InitializeHaftarot(Edot[eda.GetHashCode()], eda);
             }

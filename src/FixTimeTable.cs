@@ -168,8 +168,7 @@ namespace JewishTimes
                         else
                         {
                             // When the correction changes, the finished run is written and a new
-                            // one begins. The final open run is never written after the loop, so
-                            // the last days get no row.
+                            // one begins. The last runs are written after the loop.
                             object[] objArr = { curentFixShimushStart, lastFixShimushStart, curentFix };
                             this.DataSet.Tables["SunRise"].Rows.Add(objArr);
                             curentFixShimushStart = lastFixShimushStart = day.DayOfYear;
@@ -212,6 +211,8 @@ namespace JewishTimes
                     }
                 }
             }
+            this.DataSet.Tables["SunRise"].Rows.Add(new object[] { curentFixShimushStart, lastFixShimushStart, curentFix });
+            this.DataSet.Tables["SunSet"].Rows.Add(new object[] { curentFixShkiaStart, lastFixShkiaStart, curentFixShkia });
         }
     }
 }

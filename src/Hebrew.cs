@@ -108,11 +108,15 @@ namespace JewishTimes
                 DateTime time;
                 try
                 {
-                    // Each part is 3 1/3 seconds; this uses 3 seconds per part, and the date is
-                    // the civil date of this object rather than that of the molad.
-                    time = new DateTime(Gregorian.Year, Gregorian.Month,
-                        Gregorian.Day,
-                        MoladHour, MoladParts / 18, MoladParts % 18 * 3);
+                    // The molad falls on the latest MoladDw (0 = Shabbat) no later than the 2nd of
+                    // this month. MoladHour counts from 18:00 of that day's eve, and each part is
+                    // 3 1/3 seconds.
+                    DateTime day = Gregorian.Date.AddDays(1 - Day);
+                    while (((int)day.DayOfWeek + 1) % 7 != MoladDw)
+                    {
+                        day = day.AddDays(-1);
+                    }
+                    time = day.AddHours(MoladHour - 6).AddMinutes(MoladParts / 18).AddSeconds(MoladParts % 18 * 10 / 3);
                 }
                 catch
                 {

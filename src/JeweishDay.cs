@@ -442,8 +442,9 @@ namespace JewishTimes
             if (place.StaticSunrise != null)
             {
                 // The static tables have four year rows chosen by Year % 4 and a row entry per day
-                // of the year. Each row must hold 366 entries for leap-day dates.
-                DateTime chadash = place.StaticSunrise[Date.Year % 4][Date.DayOfYear - 1];
+                // of the year. Each row must hold 366 entries for leap-day dates. The stored time
+                // of day is put on this day's date.
+                DateTime chadash = Date.Date.Add(place.StaticSunrise[Date.Year % 4][Date.DayOfYear - 1].TimeOfDay);
                 if (IsDaylightSavingTime)
                 {
                     chadash = chadash.AddHours(1);

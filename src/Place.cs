@@ -282,9 +282,9 @@ namespace JewishTimes
 
        /// <summary>
        /// Lon, Lat and FixTimeTable are cloned; the sunrise and sunset arrays are shared with the
-       /// original, not copied. ID, NetzOffset, RoundTo, ShowSeconds, Zionist, Country and
-       /// TimeZoneName are not carried over. The Hebrew word for copy is appended to the name so
-       /// that RemoveMultiples does not treat the copy as a duplicate.
+       /// original, not copied. ID is not carried over: a copy takes its own with CreateID. The
+       /// Hebrew word for copy is appended to the name so that RemoveMultiples does not treat the
+       /// copy as a duplicate.
        /// </summary>
        public object Clone()
        {
@@ -294,11 +294,17 @@ namespace JewishTimes
                Lon = (LongitudeCoords)this.Lon.Clone(),
                Lat = (LatitudeCoords)this.Lat.Clone(),
                TimeZone = this.TimeZone,
-               ShitaHaftara = this.ShitaHaftara,
+               Eda = this.Eda,
                Method = this.Method,
                Israel = this.Israel,
                Mukaf = this.Mukaf,
                Hadlakatnerot = this.Hadlakatnerot,
+               Country = this.Country,
+               TimeZoneName = this.TimeZoneName,
+               NetzOffset = this.NetzOffset,
+               RoundTo = this.RoundTo,
+               ShowSeconds = this.ShowSeconds,
+               Zionist = this.Zionist,
                VisibleSunRise = this.VisibleSunRise,
                VisibleSunSet = this.VisibleSunSet,
                StaticSunrise = this.StaticSunrise,
@@ -341,9 +347,8 @@ namespace JewishTimes
            catch
            {
            }
-           // TimeZone is overwritten with the zone's whole-hour standard offset. The fractional
-           // part is dropped, so an offset of +5:30 is stored as 5.
-           TimeZone = tz.BaseUtcOffset.Hours;
+           // TimeZone is overwritten with the zone's standard offset, so +5:30 is stored as 5.5.
+           TimeZone = tz.BaseUtcOffset.TotalHours;
            return tz;
        }
 
@@ -505,9 +510,8 @@ namespace JewishTimes
            if (lastGroupValidation < 0)
                throw new Exception("Excel file is empty");
 
-           // Only groups 0 to 2 are filled from the last imported group; group 3 is never filled
-           // here, so it stays null unless a row for a year with Year % 4 == 3 was imported.
-           for (int i = 0; i < 3; i++)
+           // Every group that no row was imported for is filled from the last imported group.
+           for (int i = 0; i < 4; i++)
            {
                if (StaticSunrise[i] == null)
                {
