@@ -1098,9 +1098,9 @@ namespace JewishTimes
                 {
                     return DAVID;
                 }
-                // When EndLedavid is ShminiAtzeret it always returns the text. The month and day
-                // checks below matter only for SimhatTora.
-                if (d.EndLedavid == EdaDetails.HoshanaRaba.ShminiAtzeret || (d.EndLedavid == EdaDetails.HoshanaRaba.SimhatTora && hebrewDate.Month == 0 && hebrewDate.Day == 21))
+                // Ending at Shmini Atzeret or Simhat Tora adds the 22nd of Tishrei; abroad, Simhat
+                // Tora adds the 23rd too.
+                if ((d.EndLedavid == EdaDetails.HoshanaRaba.ShminiAtzeret || d.EndLedavid == EdaDetails.HoshanaRaba.SimhatTora) && hebrewDate.Month == 0 && hebrewDate.Day == 21)
                 {
                     return DAVID;
                 }

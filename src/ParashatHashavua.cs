@@ -2451,9 +2451,9 @@ namespace JewishTimes
 			}
 		}
 		/// <summary>
-		/// Loads the name and reading tables of the matching community through EdaDetails, then
-		/// runs Init. Init runs before the new value is stored, so it still compares and builds
-		/// against the old custom. An unknown value throws before anything changes.
+		/// Loads the name and reading tables of the matching community through EdaDetails, stores
+		/// the new value, then runs Init, so the table is built for the new custom. An unknown
+		/// value throws before anything changes.
 		/// </summary>
 		private static HaftaraMethods HaftaraMethod
 		{
@@ -2501,8 +2501,8 @@ namespace JewishTimes
 					default:
 						throw new Exception("Unknown Haftara Method");
 				}
-				ParashatHashavua.Init();
 				haftaraMethod = value;
+				ParashatHashavua.Init();
 			}
 		}
 		/// <summary>

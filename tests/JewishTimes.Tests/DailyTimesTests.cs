@@ -39,5 +39,26 @@ namespace JewishTimes.Tests
             Setup.Near(new DateTime(2026, 6, 21, 5, 24, 58), newYork.SunRise);
             Setup.Near(new DateTime(2026, 6, 21, 20, 30, 44), newYork.SunSet);
         }
+
+        [Fact]
+        public void ComingShabbatIsFoundFromAWeekday()
+        {
+            Place jerusalem = Setup.Town("ירושלים");
+            JeweishDay monday = new JeweishDay(new DateTime(2026, 12, 14), jerusalem);
+
+            Assert.Equal(new JeweishDay(new DateTime(2026, 12, 18), jerusalem).SunSet.AddMinutes(-40), monday.HadlakatNerotNextShabbat);
+            Assert.Equal(new DateTime(2026, 12, 19), monday.MotzeyShabatNextShabbat.Date);
+            Assert.Equal(new DateTime(2026, 12, 18), monday.SunsetNextFriday.Date);
+        }
+
+        [Fact]
+        public void ComingYomTovOnFridayRunsIntoShabbat()
+        {
+            // Shavuot 5786 falls on Friday 2026-05-22: candles on Thursday, the end on Saturday.
+            JeweishDay tuesday = new JeweishDay(new DateTime(2026, 5, 19), Setup.Town("ירושלים"));
+
+            Assert.Equal(new DateTime(2026, 5, 21), tuesday.HadlakatNerotNextShabbat.Date);
+            Assert.Equal(new DateTime(2026, 5, 23), tuesday.MotzeyShabatNextShabbat.Date);
+        }
     }
 }
