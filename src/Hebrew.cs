@@ -378,8 +378,8 @@ namespace JewishTimes
             totalparts %= WEEK;
             h.molad_dw = (int)(totalparts / DAY);
             totalparts %= DAY;
-            // Molad hours start at 6 pm; subtracting 6 gives a clock hour and may roll back to the
-            // previous day.
+            // After subtracting 6, molad_hour counts from 18:00 of the eve of molad_dw; a negative
+            // hour rolls back to the previous day.
             h.molad_hour = (int)(totalparts / HOUR - 6);
             if (h.molad_hour < 0)
             {
