@@ -84,12 +84,13 @@ namespace JewishTimes
         {
             // Rounds to whole seconds first, so the carry into minutes and degrees is exact.
             // Example: 31.775 gives 114390 s, which splits into 31 degrees with 2790 s left, then
-            // 46 minutes and 30 seconds. The direction is not set here and keeps its default.
-            mSeconds = (int)Math.Round(coord * 3600);
+            // 46 minutes and 30 seconds. A negative value gives the magnitude with South.
+            mSeconds = (int)Math.Round(Math.Abs(coord) * 3600);
             mDegrees = (int)(mSeconds / 3600);
             mSeconds = Math.Abs(mSeconds % 3600);
             mMinutes = (int)(mSeconds / 60);
             mSeconds %= 60;
+            mDirection = coord < 0 ? Direction.South : Direction.North;
         }
 
         protected internal override int Sign()
@@ -143,11 +144,12 @@ namespace JewishTimes
 
         public LongitudeCoords(double coord)
         {
-            mSeconds = (int)Math.Round(coord * 3600);
+            mSeconds = (int)Math.Round(Math.Abs(coord) * 3600);
             mDegrees = (int)(mSeconds / 3600);
             mSeconds = Math.Abs(mSeconds % 3600);
             mMinutes = (int)(mSeconds / 60);
             mSeconds %= 60;
+            mDirection = coord < 0 ? Direction.West : Direction.East;
         }
 
         protected internal override int Sign()

@@ -153,9 +153,11 @@ namespace JewishTimes
                         sun = jd.SunRise;
 
                         // The difference is kept modulo 60 to strip whole-hour offsets such as
-                        // daylight saving. For example, -50 becomes +10, while -40 stays -40.
+                        // daylight saving. For example, -50 becomes +10 and +57 becomes -3, while
+                        // -40 stays -40.
                         int fix = (int)(stime - sun).TotalMinutes % 60;
                         if (fix < -45) { fix += 60; }
+                        if (fix > 45) { fix -= 60; }
                         if (curentFixShimushStart < 0)
                         {
                             curentFixShimushStart = lastFixShimushStart = day.DayOfYear;
@@ -192,6 +194,7 @@ namespace JewishTimes
                         // two tables can break at different days.
                         int fixShkia = (int)(stimeShkia - shkia).TotalMinutes % 60;
                         if (fixShkia < -45) { fixShkia += 60; }
+                        if (fixShkia > 45) { fixShkia -= 60; }
                         if (curentFixShkiaStart < 0)
                         {
                             curentFixShkiaStart = lastFixShkiaStart = day.DayOfYear;

@@ -96,8 +96,7 @@ namespace JewishTimes
         }
         /// <summary>
         /// The haftara custom is not stored; it is derived from Eda. Setting it maps back to one
-        /// community, so Sfarad and TemaniSharabi never come back out of the setter, and
-        /// TemaniShami falls to the default of Sfaradi.
+        /// community, so Sfarad and TemaniSharabi never come back out of the setter.
         /// </summary>
         public ParashatHashavua.HaftaraMethods ShitaHaftara { 
             get{
@@ -138,6 +137,9 @@ namespace JewishTimes
                         break;
                     case ParashatHashavua.HaftaraMethods.Habad:
                         Eda = JeweishDay.Edot.Habad;
+                        break;
+                    case ParashatHashavua.HaftaraMethods.TemaniShami:
+                        Eda = JeweishDay.Edot.TemaniShami;
                         break;
                     default:
                         Eda = JeweishDay.Edot.Sfaradi;
@@ -201,12 +203,12 @@ namespace JewishTimes
 
            try
            {
-               // Any failure to read or parse the file, including a missing file, falls back to
-               // the built-in Israeli towns. These are added to whatever the list already holds
-               // and are not saved here.
+               // A missing file falls back to the built-in Israeli towns. These are added to
+               // whatever the list already holds and are not saved here. A file that cannot be
+               // read or parsed is not replaced: its error goes to the caller.
                Load(fileName);
            }
-           catch 
+           catch (FileNotFoundException)
            {
                string shitot = "חזון שמים";
                Add("אור יהודה", new LongitudeCoords(34, 51, 36, LongitudeCoords.Direction.East), new LatitudeCoords(32, 1, 41, LatitudeCoords.Direction.North), 2, 0, shitot, true, false, 20);
@@ -389,8 +391,9 @@ namespace JewishTimes
            {
                var l = PlacesByCountry("ישראל");
                l.Sort((a, b) => b.ID.CompareTo(a.ID));
-               // Throws when no Israeli place exists yet, because the list is empty; otherwise the
-               // new ID is one above the highest Israeli ID.
+               // The new ID is one above the highest Israeli ID, or 1 when there is none yet.
+               if (l.Count == 0)
+                   return 1;
                return l[0].ID + 1;
            }
        }
@@ -518,12 +521,14 @@ namespace JewishTimes
                    StaticSunrise[i] = new DateTime[366];
                    for (int j = 0; j < 366; j++)
                    {
-                       // Only when the imported group is 0 (a leap-year table) are days after 28
-                       // February shifted by one for the other groups, so that, for example, slot
-                       // 59 of a common year takes the leap table's 1 March from slot 60. Slot 365
-                       // is copied unshifted.
+                       // Days after 28 February are shifted by one between a leap-year table (group
+                       // 0) and a common-year one, so that, for example, slot 59 of a common year
+                       // takes the leap table's 1 March from slot 60, and slot 60 of a leap year
+                       // the common table's 1 March from slot 59 (29 February takes 28 February's).
                        if (lastGroupValidation == 0 && j > 58 && j < 365)
                            StaticSunrise[i][j] = StaticSunrise[lastGroupValidation][j + 1];
+                       else if (lastGroupValidation != 0 && i == 0 && j > 58)
+                           StaticSunrise[i][j] = StaticSunrise[lastGroupValidation][j - 1];
                        else
                            StaticSunrise[i][j] = StaticSunrise[lastGroupValidation][j];
                    }

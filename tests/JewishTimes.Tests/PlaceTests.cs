@@ -24,6 +24,16 @@ namespace JewishTimes.Tests
 
             Assert.Equal(new DateTime(2026, 1, 2, 6, 41, 20), new JeweishDay(new DateTime(2026, 1, 2), place).StaticSunRise);
             Assert.Equal(new DateTime(2027, 1, 2, 6, 41, 20), new JeweishDay(new DateTime(2027, 1, 2), place).StaticSunRise);
+
+            // A common-year table serves a leap year from 29 February on one slot later.
+            table.Rows.Clear();
+            table.Rows.Add("2025-02-28", "06:20:00");
+            table.Rows.Add("2025-03-01", "06:19:00");
+            table.Rows.Add("2025-12-31", "06:39:00");
+            place = (Place)Setup.Town("ירושלים").Clone();
+            place.ImportStaticSunrise(data);
+            Assert.Equal(new DateTime(2028, 3, 1, 6, 19, 0), new JeweishDay(new DateTime(2028, 3, 1), place).StaticSunRise);
+            Assert.Equal(new DateTime(2028, 12, 31, 6, 39, 0), new JeweishDay(new DateTime(2028, 12, 31), place).StaticSunRise);
         }
 
         [Fact]
@@ -50,6 +60,25 @@ namespace JewishTimes.Tests
             Assert.Equal(new object[] { 11, 20, 3 }, sunRise.Rows[1].ItemArray);
             JeweishDay jd = new JeweishDay(new DateTime(2026, 1, 15), place);
             Assert.Equal(jd.SunRise.AddMinutes(3), jd.FixedSunRise);
+        }
+
+        [Fact]
+        public void FixTimeTableImportFoldsAnHourShiftOfANegativeCorrection()
+        {
+            Place place = (Place)Setup.Town("ירושלים").Clone();
+            DataTable table = new DataTable();
+            table.Columns.Add("date", typeof(DateTime));
+            table.Columns.Add("sunrise", typeof(DateTime));
+            table.Columns.Add("sunset", typeof(DateTime));
+            JeweishDay computed = new JeweishDay(new DateTime(2026, 7, 1), place);
+            table.Rows.Add(computed.SunRise.Date, computed.SunRise.AddSeconds(3600 - 150), computed.SunSet.AddSeconds(3600 - 150));
+            DataSet data = new DataSet();
+            data.Tables.Add(table);
+
+            place.FixTimeTable.Import(data, place);
+
+            Assert.Equal(-3, place.FixTimeTable.DataSet.Tables["SunRise"].Rows[0]["minutesToAdd"]);
+            Assert.Equal(-3, place.FixTimeTable.DataSet.Tables["SunSet"].Rows[0]["minutesToAdd"]);
         }
 
         [Fact]
@@ -83,6 +112,8 @@ namespace JewishTimes.Tests
             Place sfarad = (Place)Setup.Town("ירושלים").Clone();
             sfarad.Eda = JeweishDay.Edot.Sfarad;
             Assert.Equal(JeweishDay.Edot.Sfarad, ((Place)sfarad.Clone()).Eda);
+            Place shami = new Place("שמי", sfarad.Lon, sfarad.Lat, 2, (int)ParashatHashavua.HaftaraMethods.TemaniShami, "חזון שמים", true, false, 20);
+            Assert.Equal(JeweishDay.Edot.TemaniShami, shami.Eda);
         }
 
         [Fact]
@@ -200,6 +231,12 @@ namespace JewishTimes.Tests
             Assert.Equal(new[] { 34, 46, 30 }, new[] { lon.MDegrees, lon.MMinutes, lon.MSeconds });
             Assert.Equal(34.775, lon.ToDouble(), 9);
             Assert.Equal(LongitudeCoords.Direction.West, ((LongitudeCoords)new LongitudeCoords(1, 2, 3, LongitudeCoords.Direction.West).Clone()).MDirection);
+
+            // Negative values are southern latitudes and western longitudes.
+            Assert.Equal(-33.87, new LatitudeCoords(-33.87).ToDouble(), 9);
+            LongitudeCoords west = new LongitudeCoords(-0.5);
+            Assert.Equal(new[] { 0, 30, 0 }, new[] { west.MDegrees, west.MMinutes, west.MSeconds });
+            Assert.Equal(-0.5, west.ToDouble(), 9);
         }
     }
 }
