@@ -587,6 +587,14 @@ namespace JewishTimes
                 if (Gregorian.Year < 2005)
                     return false;
 
+                // From 2013 summer time runs from the Friday before the last Sunday of March to the
+                // last Sunday of October.
+                if (Gregorian.Year >= 2013)
+                {
+                    DateTime march = new DateTime(Gregorian.Year, 3, 31), october = new DateTime(Gregorian.Year, 10, 31);
+                    return Gregorian.Date >= march.AddDays(-(int)march.DayOfWeek - 2) && Gregorian.Date < october.AddDays(-(int)october.DayOfWeek);
+                }
+
                 if (Gregorian.Month < 3 || Gregorian.Month > 10 ||
                     (Gregorian.Month == 3 && Gregorian.Day < 26))
                     return false;
@@ -663,7 +671,7 @@ namespace JewishTimes
                         {
                             case 1: rv += Daysiman[1] == 1513 ? 30 : 29; break; //cheshvan is full in a complete year
                             case 2: rv += Daysiman[1] == 1495 ? 29 : 30; break; //kislev is short in a deficient year
-                            default: rv += 30 - (i % 2);break;
+                            default: rv += 30 - ((Leap && i > 4 ? i + 1 : i) % 2);break; //from adar 1 on a leap year starts 30, 29
                         }
                     }
                     rv += Day;

@@ -266,6 +266,7 @@ namespace JewishTimes
                         new Holiday(17, 7, "ב דחוה'מ", "holhamoed", ParashatHashavua.Parashot.HolHamoedPesah),
                         new Holiday(18, 7, "ב דחוה'מ", "holhamoed", ParashatHashavua.Parashot.HolHamoedPesah, true),
                         new Holiday(18, 7, "ג דחוה'מ", "holhamoed", ParashatHashavua.Parashot.HolHamoedPesah),
+                        new Holiday(19, 7, "ג דחוה'מ", "holhamoed", ParashatHashavua.Parashot.HolHamoedPesah, true),
                         new Holiday(19, 7, "ד דחוה'מ", "holhamoed", ParashatHashavua.Parashot.HolHamoedPesah),
                         new Holiday(20, 7, "ד דחוה'מ", "holhamoed", ParashatHashavua.Parashot.HolHamoedPesah, true),
                         new Holiday(20, 7, "ה דחוה'מ", "erev", ParashatHashavua.Parashot.HolHamoedPesah),

@@ -781,11 +781,11 @@ namespace JewishTimes
                 // Outside Israel, the request for rain starts by the civil date: December 5, or
                 // December 6 when the following civil year is a leap year. It then overrides the
                 // Hebrew-date rule for October to early December.
-                if (!JewishTimes.Holiday.Israel)
+                if (!place.Israel)
                 {
                     if (Date.Month == 12 && Date.Day == 5)
                     {
-                        adivaGeshem = (Date.Year + 1) % 4 == 0;
+                        adivaGeshem = (Date.Year + 1) % 4 != 0;
                     }
                     else if (Date.Month == 10 || Date.Month == 11 || (Date.Month == 12 && Date.Day < 5))
                     {
@@ -1033,10 +1033,10 @@ namespace JewishTimes
                         return firstDay.MoladTime.AddDays(3);
                     case LevanaStartMethods.MotzaeiShabat:
                         DateTime d = firstDay.MoladTime.AddDays(3);
-                        // The earliest date is three days after the molad. If that is a Saturday,
-                        // the date itself is returned. Otherwise it waits until the end of the
-                        // next Shabbat.
-                        if (d.DayOfWeek == DayOfWeek.Saturday)
+                        // The earliest date is three days after the molad. If that is a Saturday
+                        // after Shabbat has ended, the date itself is returned. Otherwise it waits
+                        // until the end of that or the next Shabbat.
+                        if (d.DayOfWeek == DayOfWeek.Saturday && d > new JeweishDay(d, this.place).MotzeyShabat)
                         {
                             return d;
                         }

@@ -138,14 +138,16 @@ namespace JewishTimes
                 {
                     if (Monitor.TryEnter(thisLock, 600))
                     {
-                        MonthesDictionary = new Dictionary<string, int>();
+                        // The dictionary is filled before other threads can see it.
+                        var monthes = new Dictionary<string, int>();
                         for (int k = 1; k <= 12; k++)
                         {
                             // Any year works here; only the month number matters for the Hebrew
                             // month name.
                             var d = new DateTime(2015, k, 1);
-                            MonthesDictionary.Add(Month(d), k);
+                            monthes.Add(Month(d), k);
                         }
+                        MonthesDictionary = monthes;
                     }
                 }
 
@@ -162,6 +164,12 @@ namespace JewishTimes
             catch
             {
                 return DateTime.MinValue;
+            }
+            finally
+            {
+                // The lock taken to build the dictionary is released however the method ends.
+                if (Monitor.IsEntered(thisLock))
+                    Monitor.Exit(thisLock);
             }
         }
     }

@@ -42,6 +42,15 @@ namespace JewishTimes.Tests
             Assert.Equal("שעון קיץ", HebrewDate.DaylightSavingTime(new DateTime(2026, 3, 27)));
             Assert.Equal("שעון חורף", HebrewDate.DaylightSavingTime(new DateTime(2026, 10, 25)));
             Assert.Equal(string.Empty, HebrewDate.DaylightSavingTime(new DateTime(2026, 10, 24)));
+
+            // In Israel (the day above was Jerusalem's) summer time follows the zone's rules.
+            TimeZoneInfo israel = TimeZoneInfo.FindSystemTimeZoneById("Israel Standard Time");
+            for (DateTime d = new DateTime(2013, 1, 1); d.Year <= 2037; d = d.AddDays(1))
+            {
+                HebrewDate h = new HebrewDate();
+                h.Gregorian = d;
+                Assert.True(israel.IsDaylightSavingTime(d.AddHours(3)) == h.IsDaylightSavingTime, d.ToString("yyyy-MM-dd"));
+            }
         }
 
         [Fact]
@@ -116,6 +125,7 @@ namespace JewishTimes.Tests
             Assert.Equal("א דחוה'מ", Day(2026, 4, 3).Holiday);
             Assert.Equal("פסח", new JeweishDay(new DateTime(2026, 4, 3), Setup.NewYork()).Holiday);
             Assert.False(Day(2026, 4, 3).IsYomTov(new DateTime(2026, 4, 3)));
+            Assert.Equal("ג דחוה'מ", new JeweishDay(new DateTime(2026, 4, 6), Setup.NewYork()).Holiday);
         }
 
         [Fact]
@@ -139,9 +149,11 @@ namespace JewishTimes.Tests
         [Fact]
         public void BirkatLevanaOfAnAshkenaziPlaceStartsAfterShabbat()
         {
-            // Three days after the molad is Saturday 2026-12-12, so the start is that day.
-            JeweishDay jd = new JeweishDay(new DateTime(2026, 12, 14), WithEda(JeweishDay.Edot.Askenazi));
-            Assert.Equal(new DateTime(2026, 12, 12, 11, 11, 13), jd.StartBirkatLevana);
+            // Three days after the molad is Saturday 2026-12-12 at 11:11, so the start is the end
+            // of that Shabbat.
+            Place askenazi = WithEda(JeweishDay.Edot.Askenazi);
+            JeweishDay jd = new JeweishDay(new DateTime(2026, 12, 14), askenazi);
+            Assert.Equal(new JeweishDay(new DateTime(2026, 12, 12), askenazi).MotzeyShabat, jd.StartBirkatLevana);
         }
     }
 }

@@ -88,8 +88,14 @@ namespace JewishTimes.Tests
             Assert.Equal("תן טל ומטר לברכה", Day(2026, 12, 14, JeweishDay.Edot.Askenazi).BirkatHashanim);
             Assert.Equal("מוריד הטל", Day(2026, 6, 1).GeshemTal);
             Assert.Equal("ברכנו", Day(2026, 6, 1).BirkatHashanim);
-            // Abroad the request for rain starts on 5 December.
+            // Abroad the request for rain starts on 5 December, or on the 6th before a leap year.
             Assert.Equal("תן ברכה", new JeweishDay(new DateTime(2026, 12, 3), Setup.NewYork()).BirkatHashanim);
+            Assert.Equal("תן טל ומטר לברכה", new JeweishDay(new DateTime(2025, 12, 5), Setup.NewYork()).BirkatHashanim);
+            Assert.Equal("תן ברכה", new JeweishDay(new DateTime(2027, 12, 5), Setup.NewYork()).BirkatHashanim);
+            // A day keeps its own place's rule after a day abroad is built.
+            JeweishDay israel = Day(2025, 11, 20);
+            new JeweishDay(new DateTime(2025, 11, 20), Setup.NewYork());
+            Assert.Equal("ברך עלינו", israel.BirkatHashanim);
             Assert.Equal(string.Empty, Day(2026, 12, 19).BirkatHashanim);
 
             Assert.Equal(string.Empty, winter.Tahanun);
