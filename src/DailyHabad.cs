@@ -80,9 +80,9 @@ namespace JewishTimes
                 }
                 try
                 {
-                // theOne is the stored entry itself, so the Rambam fields set below remain in All
-                // for later calls.
-                DailyHabad theOne = All[(int)(d - StartDate).TotalDays];
+                // theOne is a copy of the stored entry, so the Rambam fields set below leave All
+                // unchanged.
+                DailyHabad theOne = (DailyHabad)All[(int)(d - StartDate).TotalDays].MemberwiseClone();
                 DailyHabad r3 = All[(int)(orig - StartDate).TotalDays % Rambam3Length];
                 theOne.Rambam3 = r3.Rambam3;
                 theOne.SeferHamitzvot = r3.SeferHamitzvot;

@@ -190,11 +190,15 @@ namespace JewishTimes
                 }
                 israel = value;
                 // Setting true overwrites the Vayishlach entry of the shared Ashkenazi table with
-                // the Sfaradi one. Everything that holds that array, including EdaDetails
-                // mappings, sees the Sfaradi text from then on.
+                // the Sfaradi one, and setting false puts the Ashkenazi one back. Everything that
+                // holds that array, including EdaDetails mappings, sees the change.
                 if (value)
                 {
                     haftarotAskenaz[(int)ParashatHashavua.Parashot.Vayishlach] = haftarotSfaradi[(int)ParashatHashavua.Parashot.Vayishlach];
+                }
+                else
+                {
+                    haftarotAskenaz[(int)ParashatHashavua.Parashot.Vayishlach] = vayishlachAskenaz;
                 }
             }
         }
@@ -212,6 +216,7 @@ namespace JewishTimes
         private static int lastYear = 0;
         private static HaftaraMethods lastMethod = HaftaraMethod;
         private static bool lastIsrael = Israel;
+        private static bool lastMukaf = Mukaf;
         private ParashatHashavua.Parashot Parasha { get; set; }
         private ParashatHashavua.ParashotPlus Plus { get; set; }
         /// <summary>
@@ -459,8 +464,9 @@ namespace JewishTimes
                         holidayAliya.KriatHatoraToday = (date.DayOfWeek != DayOfWeek.Saturday) ? string.Format("ביום ה{0}", ordinal[hvdate.Day - 14]) : holidayKria[(int)Parashot.SabbathSuccoth - (int)Parashot.RoshHashana1];
                         break;
                     case Parashot.Hanuka:
-                        // The count of days since the 24th of month 2 of the same year picks the
-                        // ordinal. For example, the 25th gives index 1 and the 27th gives index 3.
+                        // The count of days since 25 Kislev (zero-based month 2, day 24) of the
+                        // same year picks the ordinal. For example, the 25th gives index 0 and the
+                        // 27th gives index 2.
                         HebrewDate hd25Kislev = new HebrewDate(hvdate.Year, 2, 24);
                         holidayAliya.KriatHatoraToday = "ביום ה" + ordinal[(date - hd25Kislev.Gregorian).Days];
                         break;
@@ -530,15 +536,16 @@ namespace JewishTimes
             {
                 return;
             }
-            // Skips the rebuild when the table was built for the same year, custom and Israel
-            // flag. Mukaf is not part of this check.
-            if (year == lastYear && HaftaraMethod == lastMethod && Israel == lastIsrael)
+            // Skips the rebuild when the table was built for the same year, custom, Israel flag
+            // and Mukaf flag.
+            if (year == lastYear && HaftaraMethod == lastMethod && Israel == lastIsrael && Mukaf == lastMukaf)
             {
                 return; // no need to change anything...
             }
             lastYear = year;
             lastMethod = HaftaraMethod;
             lastIsrael = Israel;
+            lastMukaf = Mukaf;
             switch (HebrewDate.Siman(year))
             {
                 case "בחה":
@@ -1206,16 +1213,16 @@ namespace JewishTimes
             // re-counted from the week after the shift.
             if (Israel)
             {
-                allYear[38] = new ParashatHashavua(7, 9, Parashot.Naso);
-                allYear[39] = new ParashatHashavua(14, 9, Parashot.Behaalotecha, ParashotPlus.none, "פרקי אבות פרק א");
-                allYear[40] = new ParashatHashavua(21, 9, Parashot.Shlach, ParashotPlus.none, "פרקי אבות פרק ב");
-                allYear[41] = new ParashatHashavua(28, 9, Parashot.Korach, ParashotPlus.none, "שבת מברכין , פרקינ אבות פרק ג");
-                allYear[42] = new ParashatHashavua(5, 10, Parashot.Chukat, ParashotPlus.none, "פרקי אבות פרק ד");
-                allYear[43] = new ParashatHashavua(12, 10, Parashot.Balak, ParashotPlus.none, "פרקי אבות פרק ה");
+                allYear[38] = new ParashatHashavua(7, 10, Parashot.Naso);
+                allYear[39] = new ParashatHashavua(14, 10, Parashot.Behaalotecha, ParashotPlus.none, "פרקי אבות פרק א");
+                allYear[40] = new ParashatHashavua(21, 10, Parashot.Shlach, ParashotPlus.none, "פרקי אבות פרק ב");
+                allYear[41] = new ParashatHashavua(28, 10, Parashot.Korach, ParashotPlus.none, "שבת מברכין , פרקינ אבות פרק ג");
+                allYear[42] = new ParashatHashavua(5, 11, Parashot.Chukat, ParashotPlus.none, "פרקי אבות פרק ד");
+                allYear[43] = new ParashatHashavua(12, 11, Parashot.Balak, ParashotPlus.none, "פרקי אבות פרק ה");
                 if (HaftaraMethod == HaftaraMethods.TemaniBaladi)
                 {
-                    allYear[42] = new ParashatHashavua(5, 10, Parashot.ChukatBalak, ParashotPlus.none, "");
-                    allYear[43] = new ParashatHashavua(12, 10, Parashot.Pinchas, ParashotPlus.none, "");
+                    allYear[42] = new ParashatHashavua(5, 11, Parashot.ChukatBalak, ParashotPlus.none, "");
+                    allYear[43] = new ParashatHashavua(12, 11, Parashot.Pinchas, ParashotPlus.none, "");
                     allYear[44] = new ParashatHashavua(19, 11, Parashot.Matot, ParashotPlus.none, "");
                     allYear[45] = new ParashatHashavua(26, 11, Parashot.Masei, ParashotPlus.none, "שבת מברכין");
                 }
@@ -1307,10 +1314,10 @@ namespace JewishTimes
                 allYear[52] = new ParashatHashavua(30, 13, Parashot.KiTeitzei, ParashotPlus.RoniAkaraAniyaSoara, (HaftaraMethod == HaftaraMethods.Ashkenazi) ? "פרקי אבות פרק ב" : "פרקי אבות פרקים א ב");
             }
             // This runs for the Temani Baladi custom both in and outside Israel. It only drops the
-            // Puranut mark from week 46.
+            // Puranut mark from week 46, which keeps its portion.
             if (HaftaraMethod == HaftaraMethods.TemaniBaladi)
             {
-                allYear[46] = new ParashatHashavua(2, 12, Parashot.Masei, ParashotPlus.none, "פרקי אבות פרק ג");
+                allYear[46] = new ParashatHashavua(2, 12, allYear[46].Parasha, ParashotPlus.none, "פרקי אבות פרק ג");
             }
         }
         private static void InitGcz()
@@ -1398,7 +1405,7 @@ namespace JewishTimes
             }
             if (HaftaraMethod == HaftaraMethods.TemaniBaladi)
             {
-                allYear[46] = new ParashatHashavua(2, 12, Parashot.Masei, ParashotPlus.none, "פרקי אבות פרק ג ");
+                allYear[46] = new ParashatHashavua(2, 12, allYear[46].Parasha, ParashotPlus.none, "פרקי אבות פרק ג ");
             }
         }
 
@@ -1817,6 +1824,7 @@ namespace JewishTimes
 			"תפילה לחבקוק הנביא (חבקוק ג,א-יט)", 
 			"אסוף אסיפם (ירמיהו ח, יג - ט,כג)" 
 		};
+		static readonly string vayishlachAskenaz = haftarotAskenaz[(int)Parashot.Vayishlach];
 		protected static string[] haftarotSfaradi = new string[]{
             "",
 			"כה אמר האל (ישעיהו מב,ה-כא)", //1בראשית

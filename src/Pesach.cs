@@ -29,9 +29,9 @@ namespace JewishTimes
                 throw new Exception("Impossibe siman");
         }
 
-        // Index 0 is the fifteenth of the month, so only days 15 to 19 are valid; a day outside
-        // that range throws IndexOutOfRange. The third character of the year's siman picks which
-        // of the four reading orders applies.
+        // Day is zero-based, so index 0 is the 16th of the month and only the 16th to the 20th
+        // are valid; a day outside that range throws IndexOutOfRange. The third character of the
+        // year's siman picks which of the four reading orders applies.
         return toraTable[day];
         }
     }

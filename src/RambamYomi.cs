@@ -77,14 +77,14 @@ namespace JewishTimes
          masechtot.Add(new Masechta("מתנות עניים", 10));
          masechtot.Add(new Masechta("תרומות", 15));
          masechtot.Add(new Masechta("מעשרות", 14));
-         masechtot.Add(new Masechta("מעשר שני ונטע רבעי", 15));
+         masechtot.Add(new Masechta("מעשר שני ונטע רבעי", 11));
          masechtot.Add(new Masechta("ביכורים", 12));
          masechtot.Add(new Masechta("שמיטה ויובל", 13));
          masechtot.Add(new Masechta("בית הבחירה", 8));
          masechtot.Add(new Masechta("כלי המקדש", 10));
          masechtot.Add(new Masechta("ביאת מקדש", 9));
          masechtot.Add(new Masechta("איסורי מזבח", 7));
-         masechtot.Add(new Masechta("מעשה הקרבנות", 15));
+         masechtot.Add(new Masechta("מעשה הקרבנות", 19));
          masechtot.Add(new Masechta("תמידין ומוספין", 10));
          masechtot.Add(new Masechta("פסולי המוקדשים", 19));
          masechtot.Add(new Masechta("עבודת יום הכיפורים", 5));

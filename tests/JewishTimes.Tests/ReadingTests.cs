@@ -62,6 +62,12 @@ namespace JewishTimes.Tests
             Assert.Equal("חקת", new JeweishDay(date, jerusalem).ParashaOnly);
             Assert.Equal("חקת בלק", new JeweishDay(date, temani).ParashaOnly);
             Assert.Equal("חקת", new JeweishDay(date, askenazi).ParashaOnly);
+
+            // Abroad the custom reads Matot and Masei together in 5779 and 5782.
+            Place temaniAbroad = Setup.NewYork();
+            temaniAbroad.Eda = JeweishDay.Edot.TemaniBaladi;
+            Assert.Equal("מטות ומסעי", new JeweishDay(new DateTime(2019, 8, 3), temaniAbroad).ParashaOnly);
+            Assert.Equal("מטות ומסעי", new JeweishDay(new DateTime(2022, 7, 30), temaniAbroad).ParashaOnly);
         }
 
         [Fact]
@@ -140,6 +146,9 @@ namespace JewishTimes.Tests
             Assert.NotEqual(string.Empty, Day(2026, 9, 22).DafYomiYerushalmi);
             Assert.StartsWith("הלכות ", Day(2026, 12, 14).RambamYomi);
             Assert.Equal("Out of range", Day(2000, 1, 1).DafYomi);
+            // Maaser Sheni has 11 chapters and Maaseh Hakorbanot 19.
+            Assert.Equal("הלכות ביכורים א'", Day(2027, 3, 25).RambamYomi);
+            Assert.Equal("הלכות מעשה הקרבנות י\"ט", Day(2027, 6, 10).RambamYomi);
         }
 
         [Fact]
@@ -200,6 +209,20 @@ namespace JewishTimes.Tests
             Assert.Equal("רמבם ג 1", jd.Rambam3);
             Assert.Equal("רמבם א 1", jd.Rambam1);
             Assert.Equal("ספר המצוות 1", jd.SeferHamitzvot);
+
+            // Past the table a day reads the same Hebrew day of 5776 and the Rambam cycles by day
+            // count, leaving the stored days as they were.
+            DateTime start = new DateTime(2015, 9, 14);
+            days.Clear();
+            for (int i = 0; i < 386; i++)
+            {
+                days.Add(new DailyHabad { Date = start.AddDays(i), Rambam1 = "רמבם א " + i });
+            }
+            DailyHabad.All = days;
+            DailyHabad outside = DailyHabad.Get(start.AddDays(1017 + 10));
+            DailyHabad.All = null;
+            Assert.Equal("רמבם א 10", outside.Rambam1);
+            Assert.True(days.TrueForAll(x => x.Rambam1 == "רמבם א " + (x.Date - start).Days));
         }
     }
 }
