@@ -49,36 +49,22 @@ namespace JewishTimes.Tests
                 JeweishDay computed = new JeweishDay(new DateTime(2026, 1, day), place);
                 table.Rows.Add(computed.SunRise.Date, computed.SunRise.AddSeconds(day <= 10 ? 150 : 210), computed.SunSet);
             }
+            // A summer day observed an hour off, less 2.5 minutes, is corrected by -3 minutes.
+            JeweishDay july = new JeweishDay(new DateTime(2026, 7, 1), place);
+            table.Rows.Add(july.SunRise.Date, july.SunRise.AddSeconds(3600 - 150), july.SunSet.AddSeconds(3600 - 150));
             DataSet data = new DataSet();
             data.Tables.Add(table);
 
             place.FixTimeTable.Import(data, place);
 
             DataTable sunRise = place.FixTimeTable.DataSet.Tables["SunRise"];
-            Assert.Equal(2, sunRise.Rows.Count);
+            Assert.Equal(3, sunRise.Rows.Count);
             Assert.Equal(new object[] { 1, 10, 2 }, sunRise.Rows[0].ItemArray);
             Assert.Equal(new object[] { 11, 20, 3 }, sunRise.Rows[1].ItemArray);
+            Assert.Equal(new object[] { 182, 182, -3 }, sunRise.Rows[2].ItemArray);
+            Assert.Equal(new object[] { 182, 182, -3 }, place.FixTimeTable.DataSet.Tables["SunSet"].Rows[1].ItemArray);
             JeweishDay jd = new JeweishDay(new DateTime(2026, 1, 15), place);
             Assert.Equal(jd.SunRise.AddMinutes(3), jd.FixedSunRise);
-        }
-
-        [Fact]
-        public void FixTimeTableImportFoldsAnHourShiftOfANegativeCorrection()
-        {
-            Place place = (Place)Setup.Town("ירושלים").Clone();
-            DataTable table = new DataTable();
-            table.Columns.Add("date", typeof(DateTime));
-            table.Columns.Add("sunrise", typeof(DateTime));
-            table.Columns.Add("sunset", typeof(DateTime));
-            JeweishDay computed = new JeweishDay(new DateTime(2026, 7, 1), place);
-            table.Rows.Add(computed.SunRise.Date, computed.SunRise.AddSeconds(3600 - 150), computed.SunSet.AddSeconds(3600 - 150));
-            DataSet data = new DataSet();
-            data.Tables.Add(table);
-
-            place.FixTimeTable.Import(data, place);
-
-            Assert.Equal(-3, place.FixTimeTable.DataSet.Tables["SunRise"].Rows[0]["minutesToAdd"]);
-            Assert.Equal(-3, place.FixTimeTable.DataSet.Tables["SunSet"].Rows[0]["minutesToAdd"]);
         }
 
         [Fact]
