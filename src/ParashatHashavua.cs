@@ -16,7 +16,7 @@ namespace JewishTimes
         private bool isLeap = false;
         /// <summary>
         /// One entry per Sabbath of the cached Hebrew year, indexed by HebrewDate.WeekOfYear. It is
-        /// rebuilt by Init whenever the year, custom or Israel flag changes.
+        /// rebuilt by Init whenever the year, custom, Israel flag or Mukaf flag changes.
         /// </summary>
         private static ParashatHashavua[] allYear;
         private static Place place;
@@ -210,8 +210,8 @@ namespace JewishTimes
         /// </summary>
         private static int year = 0;
         /// <summary>
-        /// lastYear, lastMethod and lastIsrael record what the current allYear was built for. Init
-        /// compares against them to skip a rebuild.
+        /// lastYear, lastMethod, lastIsrael and lastMukaf record what the current allYear was built
+        /// for. Init compares against them to skip a rebuild.
         /// </summary>
         private static int lastYear = 0;
         private static HaftaraMethods lastMethod = HaftaraMethod;
