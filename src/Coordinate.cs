@@ -66,9 +66,8 @@ namespace JewishTimes
 
         public int MDirection
         {
-            // Exposes the direction as a plain int: North is 0 and South is 1. GetHashCode of an
-            // int-based enum returns its underlying value.
-            get { return mDirection.GetHashCode(); }
+            // Exposes the direction as a plain int: North is 0 and South is 1.
+            get { return (int)mDirection; }
             set { mDirection = (Direction)value; }
         }
 

@@ -120,12 +120,12 @@ namespace JewishTimes
                 // A saved file may lack the Ledavid range. When the first entry has none, three of
                 // the traditions are given the range from the thirtieth of Av to Hoshana Raba.
                 // Traditions not set here keep Nothing.
-                if (Edot[JeweishDay.Edot.Askenazi.GetHashCode()].StartLedavid == RoshHodeshElul.Nothing)
+                if (Edot[(int)JeweishDay.Edot.Askenazi].StartLedavid == RoshHodeshElul.Nothing)
                 {
-                    Edot[JeweishDay.Edot.Askenazi.GetHashCode()].StartLedavid = Edot[JeweishDay.Edot.Habad.GetHashCode()].StartLedavid =
-                        Edot[JeweishDay.Edot.Sfarad.GetHashCode()].StartLedavid = RoshHodeshElul.LamedAv;
-                    Edot[JeweishDay.Edot.Askenazi.GetHashCode()].EndLedavid = Edot[JeweishDay.Edot.Habad.GetHashCode()].EndLedavid =
-                        Edot[JeweishDay.Edot.Sfarad.GetHashCode()].EndLedavid = HoshanaRaba.HoshanaRaba;
+                    Edot[(int)JeweishDay.Edot.Askenazi].StartLedavid = Edot[(int)JeweishDay.Edot.Habad].StartLedavid =
+                        Edot[(int)JeweishDay.Edot.Sfarad].StartLedavid = RoshHodeshElul.LamedAv;
+                    Edot[(int)JeweishDay.Edot.Askenazi].EndLedavid = Edot[(int)JeweishDay.Edot.Habad].EndLedavid =
+                        Edot[(int)JeweishDay.Edot.Sfarad].EndLedavid = HoshanaRaba.HoshanaRaba;
                 }
             }
             catch
@@ -207,7 +207,7 @@ namespace JewishTimes
             }
 
             // The caller's enum value is used directly as the list index.
-            return Edot[eda.GetHashCode()].OmerDescription(omer);
+            return Edot[(int)eda].OmerDescription(omer);
         }
         /// <summary>
         /// Builds the count text for omer from 1 to 49. Zero returns an empty string. Values above
@@ -299,18 +299,18 @@ namespace JewishTimes
                 Initialize();
             }
 
-            if (Edot[eda.GetHashCode()] == null)
+            if (Edot[(int)eda] == null)
             {
                 return null;
             }
 
-            if (Edot[eda.GetHashCode()].Haftarot == null || Edot[eda.GetHashCode()].Haftarot.Length == 0
-                || Edot[eda.GetHashCode()].Parashot == null || Edot[eda.GetHashCode()].Parashot.Length == 0)
+            if (Edot[(int)eda].Haftarot == null || Edot[(int)eda].Haftarot.Length == 0
+                || Edot[(int)eda].Parashot == null || Edot[(int)eda].Parashot.Length == 0)
             {
-                ParashatHashavua.InitializeHaftarot(Edot[eda.GetHashCode()], eda);
+                ParashatHashavua.InitializeHaftarot(Edot[(int)eda], eda);
             }
 
-            return Edot[eda.GetHashCode()];
+            return Edot[(int)eda];
         }
 
         public static bool Save()
@@ -342,7 +342,7 @@ namespace JewishTimes
         public static string[] GetHaftarotByEda(JeweishDay.Edot eda)
         {
             Initialize();
-            return Edot[eda.GetHashCode()].Haftarot;
+            return Edot[(int)eda].Haftarot;
         }
 
         /// <summary>
@@ -351,19 +351,19 @@ namespace JewishTimes
         /// </summary>
         public static string[] GetHaftarotPlusByEda(JeweishDay.Edot eda)
         {
-            return Edot[eda.GetHashCode()].HaftarotPlus;
+            return Edot[(int)eda].HaftarotPlus;
         }
 
         public static string[] GetParashotByEda(JeweishDay.Edot eda)
         {
             Initialize();
-            return Edot[eda.GetHashCode()].Parashot;
+            return Edot[(int)eda].Parashot;
         }
 
         public static string[] GetParashotPLusByEda(JeweishDay.Edot eda)
         {
             Initialize();
-            return Edot[eda.GetHashCode()].ParashotPlus;
+            return Edot[(int)eda].ParashotPlus;
         }
 
         /// <summary>
@@ -372,7 +372,7 @@ namespace JewishTimes
         /// </summary>
         public static void SetByEda(string[] haftarot, string[] haftarotPlus, string[] parashot, string[] parashotPlus, JeweishDay.Edot eda, int startDavid, int endDavid)
         {
-            var ed = Edot[eda.GetHashCode()];
+            var ed = Edot[(int)eda];
             if (ed != null)
             {
                 ed.Haftarot = haftarot;
@@ -395,13 +395,13 @@ namespace JewishTimes
         public static JeweishDay.LevanaStartMethods GetLevanaStart(JeweishDay.Edot eda)
         {
             InitializeLevana();
-            return Edot[eda.GetHashCode()].LevanaStartMethod;
+            return Edot[(int)eda].LevanaStartMethod;
         }
 
         public static JeweishDay.LevenaEndMethods GetLevanaEnd(JeweishDay.Edot eda)
         {
             InitializeLevana();
-            return Edot[eda.GetHashCode()].LevanaEndMethod;
+            return Edot[(int)eda].LevanaEndMethod;
         }
 
         #endregion

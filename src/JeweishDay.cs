@@ -705,7 +705,7 @@ namespace JewishTimes
                     }
                     // For Sunday to Thursday in the last week, this is true once the Friday of the
                     // change is on or before the date.
-                    return 5 - Date.DayOfWeek.GetHashCode() > 29 - Date.Day;
+                    return 5 - (int)Date.DayOfWeek > 29 - Date.Day;
                 }
                 if (Date.Day < 25)
                 {
@@ -714,7 +714,7 @@ namespace JewishTimes
                 // In October the change back is on the last Sunday. For example, on Saturday
                 // October 25, 6+6=12>6 gives true. On Sunday October 25, 6+0=6 is not >6, so it is
                 // off.
-                return (31 - Date.Day) + Date.DayOfWeek.GetHashCode() > 6;
+                return (31 - Date.Day) + (int)Date.DayOfWeek > 6;
             }
         }
 

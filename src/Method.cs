@@ -110,13 +110,13 @@ namespace JewishTimes
         {
             get
             {
-                BackwardCompatibility(index.GetHashCode());
-                return names[index.GetHashCode()];
+                BackwardCompatibility((int)index);
+                return names[(int)index];
             }
             set
             {
-                BackwardCompatibility(index.GetHashCode());
-                names[index.GetHashCode()] = value;
+                BackwardCompatibility((int)index);
+                names[(int)index] = value;
             }
         }
 

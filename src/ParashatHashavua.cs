@@ -2528,10 +2528,9 @@ namespace JewishTimes
         #region For createing the programs table (Must not be any where else in the program)
         /// <summary>
         /// Builds one case of a script switch listing the year type's week table. The table is
-        /// built with the custom and Israel flag that are current at the time. An enum's
-        /// GetHashCode is its numeric value, so each week is written as the portion number followed
-        /// by a three-digit special-Sabbath number when there is one. For example, Miketz with
-        /// Hanuka1 gives "10002", and Noach alone gives "2".
+        /// built with the custom and Israel flag that are current at the time. Each week is written
+        /// as the portion number followed by a three-digit special-Sabbath number when there is
+        /// one. For example, Miketz with Hanuka1 gives "10002", and Noach alone gives "2".
         /// </summary>
         public static string getSimanAsArray(string siman)
 		{
@@ -2586,10 +2585,10 @@ namespace JewishTimes
 			string ret = "case \"" + siman + "\":\r\nindexArray = new Array(";
 			for (int i = 0; i < allYear.Length; i++)
 			{
-				ret += allYear[i].Parasha.GetHashCode().ToString();
+				ret += ((int)allYear[i].Parasha).ToString();
 				if (allYear[i].Plus != ParashotPlus.none)
 				{
-					ret += allYear[i].Plus.GetHashCode().ToString("D3");
+					ret += ((int)allYear[i].Plus).ToString("D3");
 				}
 				ret += ",";
 			}
