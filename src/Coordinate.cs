@@ -85,9 +85,9 @@ namespace JewishTimes
             // Example: 31.775 gives 114390 s, which splits into 31 degrees with 2790 s left, then
             // 46 minutes and 30 seconds. A negative value gives the magnitude with South.
             mSeconds = (int)Math.Round(Math.Abs(coord) * 3600);
-            mDegrees = (int)(mSeconds / 3600);
+            mDegrees = mSeconds / 3600;
             mSeconds = Math.Abs(mSeconds % 3600);
-            mMinutes = (int)(mSeconds / 60);
+            mMinutes = mSeconds / 60;
             mSeconds %= 60;
             mDirection = coord < 0 ? Direction.South : Direction.North;
         }
@@ -106,7 +106,7 @@ namespace JewishTimes
         public object Clone()
         {
             // Builds a new instance, so changing the copy leaves the original unchanged.
-            return new LatitudeCoords(mDegrees, MMinutes, MSeconds, (Direction)MDirection);
+            return new LatitudeCoords(mDegrees, MMinutes, MSeconds, mDirection);
         }
     }
 
@@ -144,9 +144,9 @@ namespace JewishTimes
         public LongitudeCoords(double coord)
         {
             mSeconds = (int)Math.Round(Math.Abs(coord) * 3600);
-            mDegrees = (int)(mSeconds / 3600);
+            mDegrees = mSeconds / 3600;
             mSeconds = Math.Abs(mSeconds % 3600);
-            mMinutes = (int)(mSeconds / 60);
+            mMinutes = mSeconds / 60;
             mSeconds %= 60;
             mDirection = coord < 0 ? Direction.West : Direction.East;
         }

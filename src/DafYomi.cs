@@ -56,7 +56,6 @@ namespace JewishTimes
             // the end of the list.
             index = index % allPages;
             int i = 0, pageIndex = 0;
-            i = 0;
             // Stops at the first entry whose running total passes index. After the loop, pageIndex
             // is the running total up to and including that entry.
             while (pageIndex <= index)

@@ -68,16 +68,8 @@ namespace JewishTimes
                 HebrewDate hd = new HebrewDate();
                 hd.Gregorian = d;
                 DateTime orig = d;
-                if (hd.Leap)
-                {
-                    hd = new HebrewDate(5776, hd.Month, hd.Day);
-                    d = HebrewDate.ToGregorian(hd);
-                }
-                else
-                {
-                    hd = new HebrewDate(5776, hd.Month, hd.Day);
-                    d = HebrewDate.ToGregorian(hd);
-                }
+                hd = new HebrewDate(5776, hd.Month, hd.Day);
+                d = HebrewDate.ToGregorian(hd);
                 try
                 {
                 // theOne is a copy of the stored entry, so the Rambam fields set below leave All

@@ -137,7 +137,7 @@ namespace JewishTimes
                 foreach (JeweishDay.Edot item in Enum.GetValues(typeof(JeweishDay.Edot)))
                 {
                     EdaDetails ed;
-                    switch ((JeweishDay.Edot)item)
+                    switch (item)
                     {
                         case JeweishDay.Edot.Sfaradi:
                         case JeweishDay.Edot.Askenazi:
@@ -185,10 +185,10 @@ namespace JewishTimes
                             ed.ve = "{0} ו{1}";
                             break;
                         default:
-                            throw new Exception("Undefined eda: " + (JeweishDay.Edot)item);
+                            throw new Exception("Undefined eda: " + item);
                     }
 
-                    ParashatHashavua.InitializeHaftarot(ed, (JeweishDay.Edot)item);
+                    ParashatHashavua.InitializeHaftarot(ed, item);
 
                     Edot.Add(ed);
                 }
@@ -379,8 +379,8 @@ namespace JewishTimes
                 ed.HaftarotPlus = haftarotPlus;
                 ed.Parashot = parashot;
                 ed.ParashotPlus = parashotPlus;
-                ed.StartLedavid = (JewishTimes.EdaDetails.RoshHodeshElul) startDavid;
-                ed.EndLedavid = (JewishTimes.EdaDetails.HoshanaRaba) endDavid;
+                ed.StartLedavid = (RoshHodeshElul)startDavid;
+                ed.EndLedavid = (HoshanaRaba)endDavid;
                 Save();
             }
         }

@@ -332,7 +332,7 @@ namespace JewishTimes
             // Year length ends in 3, 4 or 5 (353/383 etc.), so this gives -1 for deficient, 0
             // regular, 1 complete.
             h.hd_flg = lastdy % 10 - 4;
-            h.Leap = (lastdy > 365) ? true : false;
+            h.Leap = lastdy > 365;
 
             // Last 236 days of the year are the fixed months Nisan to Elul alternating 30 and 29,
             // i.e. 59 days per pair.
@@ -450,7 +450,7 @@ namespace JewishTimes
             ms = dysiz(year, out parts);
             day += ms;
             ms = dysiz(year + 1, out parts) - ms;
-            h.Leap = (ms > 365) ? true : false;
+            h.Leap = ms > 365;
             if (h.Leap && month > 12)
             {
                 if (month > 13)

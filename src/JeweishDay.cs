@@ -363,11 +363,10 @@ namespace JewishTimes
         {
             get
             {
-                DateTime nextDay = this.Date;
                 // Jumps about a month ahead so the converted date lands in the next Hebrew month.
                 // Early in a month (day index 0 to 2) it jumps 30 days so it clears the current
                 // month.
-                DateTime d = nextDay.AddDays(this.hebrewDate.Day > 2 ? 29 : 30);
+                DateTime d = this.Date.AddDays(this.hebrewDate.Day > 2 ? 29 : 30);
                 JewishTimes.HebrewDate tomorrow = new JewishTimes.HebrewDate();
                 tomorrow.ConvertGregorian(d);
                 return tomorrow.Molad;
@@ -1293,11 +1292,10 @@ namespace JewishTimes
                 hebrewDate.Gregorian = Date;
                 holiday = hebrewDate.Holiday;
                 double z = place.TimeZone;
-                SunTimes sunTimes = SunTimes.Instance;
                 bool isNowBeforeSet = false;
                 bool isNowAfterRise = false;
                 sa = new SunAngle(place.Lat, place.Lon,z);
-                sunTimes.CalculateSunRiseSetTimes(
+                SunTimes.Instance.CalculateSunRiseSetTimes(
                     place.Lat, place.Lon,
                     date, ref sunRise, ref sunSet,
                     ref isNowBeforeSet, ref isNowAfterRise, z);

@@ -353,7 +353,7 @@ namespace JewishTimes
                         // Keeps the text before the chapter note and drops the one character
                         // before it. It then trims spaces and commas. For example, "שבת מברכין ,
                         // פרקי אבות פרק ה" becomes "שבת מברכין".
-                        return this.moreDetails.Substring(0, moreDetails.IndexOf("פרקי") - 1).Trim().Trim(new char[] { ',' }).Trim(); ;
+                        return this.moreDetails.Substring(0, moreDetails.IndexOf("פרקי") - 1).Trim().Trim(new char[] { ',' }).Trim();
                     }
                 }
                 return moreDetails;

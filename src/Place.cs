@@ -290,7 +290,7 @@ namespace JewishTimes
        /// </summary>
        public object Clone()
        {
-          Place cloune = new Place()
+          return new Place()
            {
                Name = this.Name + "העתק",
                Lon = (LongitudeCoords)this.Lon.Clone(),
@@ -314,8 +314,6 @@ namespace JewishTimes
                AstronomicalSunSet = this.AstronomicalSunSet,
                FixTimeTable = this.FixTimeTable.Clone() as FixTimeTable
            };
-
-           return cloune;
        }
 
 

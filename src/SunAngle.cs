@@ -159,7 +159,7 @@ public void Calculate(DateTime time)
     double siD2 = Math.Asin(sinD1 * Math.Cos(fSunLongitude));
 
     // modify Alpha according to the time of day
-    fAlpha = ((double)time.Hour - this.timeZone + ((double)time.Minute / 60)) * fAlpha // tilt own by the hour
+    fAlpha = (time.Hour - this.timeZone + ((double)time.Minute / 60)) * fAlpha // tilt own by the hour
         + fTimeCorrection   // correction by the day of the year
         + fLongitude;       // tilt in longitude
 
