@@ -114,11 +114,11 @@ namespace JewishTimes
             }
 
             int curentFixShimushStart = -1;
-            int lastFixShimushStart = -1;
+            int lastFixShimushEnd = -1;
             int curentFix = 0;
 
             int curentFixShkiaStart = -1;
-            int lastFixShkiaStart = -1;
+            int lastFixShkiaEnd = -1;
             int curentFixShkia = 0;
 
             foreach (DataRow row in dt.Rows)
@@ -160,20 +160,20 @@ namespace JewishTimes
                         if (fix > 45) { fix -= 60; }
                         if (curentFixShimushStart < 0)
                         {
-                            curentFixShimushStart = lastFixShimushStart = day.DayOfYear;
+                            curentFixShimushStart = lastFixShimushEnd = day.DayOfYear;
                             curentFix = fix;
                         }
                         else if (curentFix == fix)
                         {
-                            lastFixShimushStart = day.DayOfYear;
+                            lastFixShimushEnd = day.DayOfYear;
                         }
                         else
                         {
                             // When the correction changes, the finished run is written and a new
                             // one begins. The last runs are written after the loop.
-                            object[] objArr = { curentFixShimushStart, lastFixShimushStart, curentFix };
+                            object[] objArr = { curentFixShimushStart, lastFixShimushEnd, curentFix };
                             this.DataSet.Tables["SunRise"].Rows.Add(objArr);
-                            curentFixShimushStart = lastFixShimushStart = day.DayOfYear;
+                            curentFixShimushStart = lastFixShimushEnd = day.DayOfYear;
                             curentFix = fix;
                         }
 
@@ -197,25 +197,25 @@ namespace JewishTimes
                         if (fixShkia > 45) { fixShkia -= 60; }
                         if (curentFixShkiaStart < 0)
                         {
-                            curentFixShkiaStart = lastFixShkiaStart = day.DayOfYear;
+                            curentFixShkiaStart = lastFixShkiaEnd = day.DayOfYear;
                             curentFixShkia = fixShkia;
                         }
                         else if (curentFixShkia == fixShkia)
                         {
-                            lastFixShkiaStart = day.DayOfYear;
+                            lastFixShkiaEnd = day.DayOfYear;
                         }
                         else
                         {
-                            object[] objArr = { curentFixShkiaStart, lastFixShkiaStart, curentFixShkia };
+                            object[] objArr = { curentFixShkiaStart, lastFixShkiaEnd, curentFixShkia };
                             this.DataSet.Tables["SunSet"].Rows.Add(objArr);
-                            curentFixShkiaStart = lastFixShkiaStart = day.DayOfYear;
+                            curentFixShkiaStart = lastFixShkiaEnd = day.DayOfYear;
                             curentFixShkia = fixShkia;
                         }
                     }
                 }
             }
-            this.DataSet.Tables["SunRise"].Rows.Add(new object[] { curentFixShimushStart, lastFixShimushStart, curentFix });
-            this.DataSet.Tables["SunSet"].Rows.Add(new object[] { curentFixShkiaStart, lastFixShkiaStart, curentFixShkia });
+            this.DataSet.Tables["SunRise"].Rows.Add(new object[] { curentFixShimushStart, lastFixShimushEnd, curentFix });
+            this.DataSet.Tables["SunSet"].Rows.Add(new object[] { curentFixShkiaStart, lastFixShkiaEnd, curentFixShkia });
         }
     }
 }

@@ -656,7 +656,7 @@ namespace JewishTimes
                 int rv = 0;
                 int i = 0;
 
-                string Daysiman = Siman(this.Year);
+                string siman = Siman(this.Year);
                 int m = Month;
                     if (Leap)
                     {
@@ -667,8 +667,8 @@ namespace JewishTimes
                     {
                         switch (i)
                         {
-                            case 1: rv += Daysiman[1] == 'ש' ? 30 : 29; break; //cheshvan is full in a complete year
-                            case 2: rv += Daysiman[1] == 'ח' ? 29 : 30; break; //kislev is short in a deficient year
+                            case 1: rv += siman[1] == 'ש' ? 30 : 29; break; //cheshvan is full in a complete year
+                            case 2: rv += siman[1] == 'ח' ? 29 : 30; break; //kislev is short in a deficient year
                             default: rv += 30 - ((Leap && i > 4 ? i + 1 : i) % 2);break; //from adar 1 on a leap year starts 30, 29
                         }
                     }

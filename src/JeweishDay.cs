@@ -367,9 +367,9 @@ namespace JewishTimes
                 // Early in a month (day index 0 to 2) it jumps 30 days so it clears the current
                 // month.
                 DateTime d = this.Date.AddDays(this.hebrewDate.Day > 2 ? 29 : 30);
-                JewishTimes.HebrewDate tomorrow = new JewishTimes.HebrewDate();
-                tomorrow.ConvertGregorian(d);
-                return tomorrow.Molad;
+                JewishTimes.HebrewDate nextMonth = new JewishTimes.HebrewDate();
+                nextMonth.ConvertGregorian(d);
+                return nextMonth.Molad;
             }
         }
 
@@ -1070,11 +1070,11 @@ namespace JewishTimes
                     case LevenaEndMethods.HalfMonth:
                         // The end is half-way between this month's molad and the next one, found
                         // 30 days on. It is not earlier than dawn of the day it falls on.
-                        DateTime first6 = this.Date.AddDays(-hebrewDate.Day);
+                        DateTime firstDate = this.Date.AddDays(-hebrewDate.Day);
                         HebrewDate firstDay = new HebrewDate();
-                        firstDay.ConvertGregorian(first6);
+                        firstDay.ConvertGregorian(firstDate);
                         HebrewDate lastDay = new HebrewDate();
-                        lastDay.ConvertGregorian(first6.AddDays(30));
+                        lastDay.ConvertGregorian(firstDate.AddDays(30));
                         res = firstDay.MoladTime.AddMinutes(lastDay.MoladTime.Subtract(firstDay.MoladTime).TotalMinutes / 2);
                         JeweishDay j1 = new JeweishDay(res, this.place);
                         DateTime next = j1.AlotHashahar;
@@ -1292,13 +1292,13 @@ namespace JewishTimes
                 hebrewDate.Gregorian = Date;
                 holiday = hebrewDate.Holiday;
                 double z = place.TimeZone;
-                bool isNowBeforeSet = false;
-                bool isNowAfterRise = false;
+                bool isSunrise = false;
+                bool isSunset = false;
                 sa = new SunAngle(place.Lat, place.Lon,z);
                 SunTimes.Instance.CalculateSunRiseSetTimes(
                     place.Lat, place.Lon,
                     date, ref sunRise, ref sunSet,
-                    ref isNowBeforeSet, ref isNowAfterRise, z);
+                    ref isSunrise, ref isSunset, z);
                 // Rise and set are shifted by a whole hour only after the calculation, so
                 // RelativeHour is measured on the already shifted pair. The difference is the same
                 // either way.
@@ -1463,8 +1463,8 @@ namespace JewishTimes
                 }
                 else if (holiday.month == 11)
                 {
-                    JeweishDay next = new JeweishDay(Date.AddDays(-1), this.place);
-                    return next.StartFast;
+                    JeweishDay dayBefore = new JeweishDay(Date.AddDays(-1), this.place);
+                    return dayBefore.StartFast;
                 }
                 return this[method[p]].ToString("HH:mm");
             }

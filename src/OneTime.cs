@@ -123,10 +123,10 @@ namespace JewishTimes
                     // Scales fixed minutes to the day's length, treating 720 minutes as the
                     // standard 12-hour day. For example, if the day is 840 minutes, the factor is
                     // about 1.1667, so a delta of -72 becomes -84 minutes (-5040 seconds).
-                    double percent = total/720.0;
+                    double factor = total/720.0;
                     // Rounds to whole seconds, with halves rounded away from zero, so negative and
                     // positive offsets round symmetrically.
-                    return time.AddSeconds(Math.Round(delta*percent*60.0, MidpointRounding.AwayFromZero));
+                    return time.AddSeconds(Math.Round(delta*factor*60.0, MidpointRounding.AwayFromZero));
             }
             // Reached only for an enum value outside the four declared units.
             throw new Exception("Unknown delta type");

@@ -371,15 +371,15 @@ namespace JewishTimes
        {
            get
            {
-               List<string> counties = new List<string>();
+               List<string> countries = new List<string>();
                foreach (Place p in places)
                {
-                   if (!counties.Contains(p.Country))
+                   if (!countries.Contains(p.Country))
                    {
-                       counties.Add(p.Country);
+                       countries.Add(p.Country);
                    }
                }
-               return counties;
+               return countries;
            }
        }
 
@@ -435,7 +435,7 @@ namespace JewishTimes
 
            if (StaticSunrise == null)
                StaticSunrise = new DateTime[4][];
-           int lastGroupValidation = -1;
+           int lastGroup = -1;
            foreach (DataRow row in table.Rows)
            {
                var date = row["date"];
@@ -496,19 +496,19 @@ namespace JewishTimes
                    sunrise = new DateTime(dated.Year, dated.Month, dated.Day, sunriseHour, sunriseMinute, sunriseSec);
                    // Tables are kept per year modulo 4, so the same sunrise file serves every year
                    // with that remainder; a later row for the same day overwrites an earlier one.
-                   lastGroupValidation = dated.Year % 4;
-                   if (StaticSunrise[lastGroupValidation] == null)
-                       StaticSunrise[lastGroupValidation] = new DateTime[366];
+                   lastGroup = dated.Year % 4;
+                   if (StaticSunrise[lastGroup] == null)
+                       StaticSunrise[lastGroup] = new DateTime[366];
                    // The slot is the day of the year minus one, so 31 December of a leap year
                    // lands in slot 365 and 1 March lands in slot 59 in a leap year but 60 in a
                    // common year.
-                   StaticSunrise[lastGroupValidation][sunrise.DayOfYear - 1] = sunrise;
+                   StaticSunrise[lastGroup][sunrise.DayOfYear - 1] = sunrise;
                }
            }
 
            // This throws when no row had a usable date, which leaves StaticSunrise allocated but
            // empty.
-           if (lastGroupValidation < 0)
+           if (lastGroup < 0)
                throw new Exception("Excel file is empty");
 
            // Every group that no row was imported for is filled from the last imported group.
@@ -523,12 +523,12 @@ namespace JewishTimes
                        // 0) and a common-year one, so that, for example, slot 59 of a common year
                        // takes the leap table's 1 March from slot 60, and slot 60 of a leap year
                        // the common table's 1 March from slot 59 (29 February takes 28 February's).
-                       if (lastGroupValidation == 0 && j > 58 && j < 365)
-                           StaticSunrise[i][j] = StaticSunrise[lastGroupValidation][j + 1];
-                       else if (lastGroupValidation != 0 && i == 0 && j > 58)
-                           StaticSunrise[i][j] = StaticSunrise[lastGroupValidation][j - 1];
+                       if (lastGroup == 0 && j > 58 && j < 365)
+                           StaticSunrise[i][j] = StaticSunrise[lastGroup][j + 1];
+                       else if (lastGroup != 0 && i == 0 && j > 58)
+                           StaticSunrise[i][j] = StaticSunrise[lastGroup][j - 1];
                        else
-                           StaticSunrise[i][j] = StaticSunrise[lastGroupValidation][j];
+                           StaticSunrise[i][j] = StaticSunrise[lastGroup][j];
                    }
                }
            }

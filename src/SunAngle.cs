@@ -98,7 +98,7 @@ public void Calculate(DateTime time)
     double fLatitude = latitude;
     double fLongitude = longitude;
     // observer's location, north & west are positive (south & east negative)
-    double fLocalDated = 0.0;
+    double fRadiansPerDay = 0.0;
     double fAlpha = 0.0;
     double fDelta = 0.0;
     double fNinety = 0.0;
@@ -111,7 +111,7 @@ public void Calculate(DateTime time)
     double xs = 0.0;
     double ys = 0.0;
     double zs = 0.0; // sun's geocentric cartesians
-    double sinD1 = 0.0;
+    double sinDelta = 0.0;
 
     // Degrees are range-checked before conversion; values outside plus or minus 90 and plus or
     // minus 180 throw.
@@ -132,21 +132,21 @@ public void Calculate(DateTime time)
         fLongitude = Cvt2Radians(longitude);
     }
     // Orbital angle per day, so 365.25 days make about one full turn of 2 pi.
-    fLocalDated = 0.01721420632103996; // radians to move per day through earth's yearly track
+    fRadiansPerDay = 0.01721420632103996; // radians to move per day through earth's yearly track
     fAlpha = (360.0 / 24.0) * Math.PI / 180.0; // hour angle of earth's rotation about polar axis
     fDelta = -0.40927970959267024; // Equatorial tilt (in radians)
-    sinD1 = Math.Sin(fDelta);
+    sinDelta = Math.Sin(fDelta);
     double cosDelta = Math.Cos(fDelta);
     fNinety = Math.PI / 2.0; // shortcuts
     fTc = 0.0334; //Eccentricity (unitless)
-    fL0 = 10.0 * fLocalDated;  //Mean Longitude at the epoch (in radians)
-    fM = 12.0 * fLocalDated;   // Mean anomaly (in radians)
+    fL0 = 10.0 * fRadiansPerDay;  //Mean Longitude at the epoch (in radians)
+    fM = 12.0 * fRadiansPerDay;   // Mean anomaly (in radians)
     fTheta = fNinety - fLatitude;  // Angle measured from North Pole
     // DayOfYear is zero-based here, so 1 January gives 0.
-    double iDayOfYear = time.DayOfYear - 1; // day number in the year
+    double fDayOfYear = time.DayOfYear - 1; // day number in the year
 
     /* Since the sun's rotation is elliptical, apply correction to get annual syncronization */
-    fLambda = fLocalDated * iDayOfYear + fL0;
+    fLambda = fRadiansPerDay * fDayOfYear + fL0;
     double fSunLongitude = fLambda + fTc * Math.Sin(fLambda - fM);
 
     // difference between mean and true position, in half turns
@@ -156,7 +156,7 @@ public void Calculate(DateTime time)
     double fTimeCorrection = Math.PI * (fEquation - (int)(fEquation + 0.5));
 
     // sun's declination
-    double siD2 = Math.Asin(sinD1 * Math.Cos(fSunLongitude));
+    double fDeclination = Math.Asin(sinDelta * Math.Cos(fSunLongitude));
 
     // modify Alpha according to the time of day
     fAlpha = (time.Hour - this.timeZone + ((double)time.Minute / 60)) * fAlpha // tilt own by the hour
@@ -164,7 +164,7 @@ public void Calculate(DateTime time)
         + fLongitude;       // tilt in longitude
 
     // sun-earth center cartesian coordinate
-    P2C(fAlpha, siD2, ref xs, ref ys, ref zs);
+    P2C(fAlpha, fDeclination, ref xs, ref ys, ref zs);
     // Axes are passed in a rotated order so the result is expressed in the equatorial frame before
     // rotating to the observer's horizon.
     C2P(ys, zs, xs, ref azimuth, ref elevation);
