@@ -567,10 +567,10 @@ namespace JewishTimes
                     InitZcg();
                     break;
                 case "זשה":
-                    InitZsa();
+                    InitZsh();
                     break;
                 case "בחג":
-                    InitBhg();
+                    InitBcg();
                     break;
                 case "בשה":
                     InitBsh();
@@ -636,7 +636,7 @@ namespace JewishTimes
         /// the start of the year. Each entry gives day, month, portion, special Sabbath and notes.
         /// The overrides after the list must keep the array length and the week positions intact.
         /// </summary>
-        private static void InitBhg()
+        private static void InitBcg()
         {
             allYear = new ParashatHashavua[] { 
 				new ParashatHashavua(6, 1, Parashot.Vayelech, ParashotPlus.Tshuva),
@@ -1607,7 +1607,7 @@ namespace JewishTimes
             }
 		}
 
-		private static void InitZsa()
+		private static void InitZsh()
 		{
 			allYear = new ParashatHashavua[]{
 				new ParashatHashavua(1, 1, Parashot.RoshHashana1),
@@ -2555,10 +2555,10 @@ namespace JewishTimes
                     ParashatHashavua.InitZcg();
                     break;
                 case "זשה":
-                    ParashatHashavua.InitZsa();
+                    ParashatHashavua.InitZsh();
                     break;
                 case "בחג":
-                    ParashatHashavua.InitBhg();
+                    ParashatHashavua.InitBcg();
                     break;
                 case "בשה":
                     ParashatHashavua.InitBsh();
