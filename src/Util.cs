@@ -118,8 +118,7 @@ namespace JewishTimes
 
         public static string Month(DateTime d)
         {
-            // Culture 1037 is Hebrew, so month names come out in Hebrew.
-            return d.ToString("MMMM", CultureInfo.GetCultureInfo(1037));
+            return d.ToString("MMMM", CultureInfo.GetCultureInfo("he-IL"));
         }
 
         private static object thisLock = new Object();
